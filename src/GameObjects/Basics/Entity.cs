@@ -1,4 +1,5 @@
 using FlatRedBall;
+using HyperDodgeSpaceStuff.NonGameObjects;
 
 namespace HyperDodgeSpaceStuff.GameObjects.Basics
 {
