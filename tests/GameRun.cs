@@ -23,7 +23,11 @@ public sealed class GameRun : IDisposable
 
     public GameRun()
     {
-        typeof(Info).TypeInitializer.Invoke(null, null);
+        Info.objFramerate = new Framerate();
+        Info.objTimerController = new TimerController();
+        Info.objMusicController = new MusicController();
+        Info.dLastTime = Info.dBestTime = Info.dHyperTime = 0;
+        Info.bSoundFX = Info.bMusic = Info.bSplashScreenFirstTime = true;
         Console.SetOut(output);
         Console.SetError(errors);
         Plugin = new Plugin(typeof(App));
@@ -35,6 +39,17 @@ public sealed class GameRun : IDisposable
     {
         foreach (string command in commands) Program.Run(Plugin, command);
         return this;
+    }
+
+    public GameRun ToTitle()
+    {
+        return Do("wait 4.5");
+    }
+
+    /// <summary>From the title, a click on an empty spot opens the game screen's menu.</summary>
+    public GameRun ToMenu()
+    {
+        return ToTitle().Do("move 300 100", "click", "wait 0.1");
     }
 
     public List<string> Scene()

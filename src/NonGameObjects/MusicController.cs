@@ -35,6 +35,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
             if (Info.bMusic == true && bIsPlaying == false)
             {
                 objMusicInstance = ContentCentre.sndMusic.CreateInstance();
+                objMusicInstance.Play();
                 // The 465 s delay is taken to match the track length; the final false argument
                 // passed to SubscribeTimer is left as the library defines it.
                 objLoopTimer=Info.objTimerController.SubscribeTimer(new TimerController.delTimerFinished(ReplayMusic),465.0d,false);
@@ -46,10 +47,9 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
         {
             if (bIsPlaying == true)
             {
-                // Dropping the instance reference and forcing a collection is the only step used
-                // to end the current instance; no Stop call is made on it.
+                // The current instance is stopped, then dropped.
+                objMusicInstance.Stop();
                 objMusicInstance = null;
-                GC.Collect();
 
                 Info.objTimerController.UnsubscribeTimer(objLoopTimer);
 
