@@ -29,7 +29,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
 			public const float fLaserRechargeRate = 1; // Per Second
 			
 			public const float fSoundVolume = 1;
-			public const bool bDisplayFrameRate = false;
+			public static bool bDisplayFrameRate = false;
 			public const bool bDisplayColliders = false;
 
         // Statics

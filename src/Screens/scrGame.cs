@@ -66,6 +66,7 @@ namespace HyperDodgeSpaceStuff.Screens
 			base.Initialize();
 			// Cleared again in Destroy, so it only points at a live screen.
 			Info.objScrGame = this;
+			if (Info.bDisplayFrameRate) objDisplayFramerate = new DisplayFramerate();
 			FlatRedBallServices.GraphicsOptions.BackgroundColor = Microsoft.Xna.Framework.Graphics.Color.Black;
 				
 			objTextTime = new Text();
