@@ -127,7 +127,7 @@ namespace FlatRedBall
         internal static readonly List<Sprite> ManualSprites = new List<Sprite>();
         internal static readonly List<EmittedParticle> Particles = new List<EmittedParticle>();
 
-        public static Camera Camera { get; internal set; } = new Camera();
+        public static Camera Camera { get; internal set; }
 
         public static Sprite AddSprite(Texture2D texture)
         {

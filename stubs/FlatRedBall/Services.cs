@@ -21,7 +21,7 @@ namespace FlatRedBall
     {
         public static Game Game { get; private set; }
         public static GraphicsOptions GraphicsOptions { get; private set; }
-        public static Random Random { get; set; } = new Random();
+        public static Random Random { get; } = new Random();
 
         /// <summary>Starts the engine afresh: empty managers, time 0, a camera of the options' resolution.</summary>
         public static void InitializeFlatRedBall(Game game, GraphicsDeviceManager graphics, GraphicsOptions graphicsOptions)
