@@ -1,5 +1,7 @@
 using System;
 using FlatRedBall;
+using FlatRedBall.Graphics.Animation;
+using HyperDodgeSpaceStuff.GameObjects.Basics;
 using HyperDodgeSpaceStuff.NonGameObjects;
 using Microsoft.Xna.Framework;
 using Xunit;
@@ -134,6 +136,25 @@ public class ScreenTests
             timers.Update();
         }
         Assert.Equal(2, again);
+    }
+
+    [Fact]
+    public void AnimationCallsBackOnceItsChainHasRunAndNeverOnceTheSpriteIsDestroyed()
+    {
+        using (GameRun game = new GameRun())
+        {
+            game.ToTitle();
+            AnimationChain chain = new AnimationChain();
+            chain.Add(new AnimationFrame { Texture = ContentCentre.texRock, FrameLength = 1 });
+            int kept = 0, destroyed = 0;
+            new ExtendedSprite(0, 0, 0, ContentCentre.texRock).ChangeSprite(new[] { chain }, delegate { kept++; });
+            ExtendedSprite sprite = new ExtendedSprite(0, 0, 0, ContentCentre.texRock);
+            sprite.ChangeSprite(new[] { chain }, delegate { destroyed++; });
+            sprite.Destroy();
+            game.Do("wait 2");
+            Assert.Equal(1, kept);
+            Assert.Equal(0, destroyed);
+        }
     }
 
     [Fact]

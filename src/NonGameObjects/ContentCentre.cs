@@ -118,9 +118,9 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
 			// an emitter of that name.
 			objEmitterList = FlatRedBallServices.Load<EmitterList>(strGraphicsDirectory + "parGameParticles"  + ".emix", strContentManager);
 			
-			// A new manager is created on every call, so calling LoadContent twice reloads the
-			// sounds into a second manager and leaves the first one alive.
-			objXNAContentManager = new ContentManager(FlatRedBallServices.Game.Services);
+			// The manager is created on the first call alone; a later call loads the sounds
+			// through the same one.
+			if (objXNAContentManager == null) objXNAContentManager = new ContentManager(FlatRedBallServices.Game.Services);
 			
 			sndLaser 				= objXNAContentManager.Load<SoundEffect>("Content" + @"\" + "Sound" + @"\" + "sndLaser");
 			sndLaserHitRock 		= objXNAContentManager.Load<SoundEffect>("Content" + @"\" + "Sound" + @"\" + "sndLaserHitRock");

@@ -47,9 +47,10 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
         {
             if (bIsPlaying == true)
             {
-                // The current instance is stopped, then dropped.
+                // The current instance is stopped, then dropped and collected.
                 objMusicInstance.Stop();
                 objMusicInstance = null;
+                GC.Collect();
 
                 Info.objTimerController.UnsubscribeTimer(objLoopTimer);
 

@@ -61,6 +61,9 @@ namespace HyperDodgeSpaceStuff.GameObjects.Basics
 
         public virtual void Destroy()
         {
+            // A running animation's callback is dropped, so it never fires on a destroyed sprite.
+            UnsubscribeAnimationTimer();
+
             // Only a sprite that ChangeSprite registered is removed from SpriteManager.
             if (bIsManaged)
             {
