@@ -15,7 +15,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
         /// States run in the order NotActive, StartingUp, then InRun and InBreak alternating. Rocks
         /// are spawned only during InRun.
         /// </summary>
-        enum enuSate
+        enum enuState
         {
             NotActive,
             StartingUp,
@@ -24,7 +24,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
         }
 
         private const int iRUNDURATIONINITIAL=11; //seconds
-        private const int iRUNDDURATIONINCREASERATE=5;
+        private const int iRUNDURATIONINCREASERATE=5;
         private const int iBREAKDURATION = 4; //seconds
         private const int iSTARTUPDURATION = 2; //seconds
         private const int iLEVELPROGRESSATSTART=2;
@@ -33,7 +33,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
 
         private RockPool objRockPool;
 
-        private enuSate currentState;
+        private enuState currentState;
         private double dPrevHyperTime;
         private double dNewHyperTime;
 
@@ -49,7 +49,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
 
         public LevelController()
         {
-            currentState = enuSate.NotActive;
+            currentState = enuState.NotActive;
 
             objRockPool = new RockPool();
             dStartTime = 0;
@@ -62,7 +62,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
 
         public void Activate()
         {
-            currentState = enuSate.StartingUp;
+            currentState = enuState.StartingUp;
             // Moves the start back so that the survival time includes the checkpoint time being
             // resumed.
             dStartTime = (TimeManager.CurrentTime - dPrevHyperTime); //correct the sum up survival time with the old HyperTime
@@ -97,26 +97,26 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
         public void Update()
         {
             //state switcher
-            if (currentState == enuSate.StartingUp && TimeManager.CurrentTime > (dTimeOfLastStateSwitch + iSTARTUPDURATION))
+            if (currentState == enuState.StartingUp && TimeManager.CurrentTime > (dTimeOfLastStateSwitch + iSTARTUPDURATION))
             {
-                currentState = enuSate.InRun;
+                currentState = enuState.InRun;
                 dTimeOfLastStateSwitch = TimeManager.CurrentTime;
             }
-            else if (currentState == enuSate.InRun && TimeManager.CurrentTime > (dTimeOfLastStateSwitch + iRunDuration))
+            else if (currentState == enuState.InRun && TimeManager.CurrentTime > (dTimeOfLastStateSwitch + iRunDuration))
             {
-                currentState = enuSate.InBreak;
+                currentState = enuState.InBreak;
                 dTimeOfLastStateSwitch = TimeManager.CurrentTime;
             }
-            else if (currentState == enuSate.InBreak && TimeManager.CurrentTime > (dTimeOfLastStateSwitch + iBREAKDURATION))
+            else if (currentState == enuState.InBreak && TimeManager.CurrentTime > (dTimeOfLastStateSwitch + iBREAKDURATION))
             {
-                currentState = enuSate.InRun;
+                currentState = enuState.InRun;
                 dTimeOfLastStateSwitch = TimeManager.CurrentTime;
 
                 IncreaseLevelDifficulty();
             }
 
             //rock creator
-            if (currentState == enuSate.InRun && TimeManager.CurrentTime>(dTimeOfLastRock+dTimeToWaitNextRock))
+            if (currentState == enuState.InRun && TimeManager.CurrentTime>(dTimeOfLastRock+dTimeToWaitNextRock))
             {
                 dTimeOfLastRock = TimeManager.CurrentTime;
 
@@ -160,11 +160,11 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
             // longer instead.
             if (iLevelProgress < iLEVELPROGRESSMAX)
             {
-                iLevelProgress = (int)Math.Min(iLevelProgress + iLEVELPROGRESSINCREASERATE, iLEVELPROGRESSMAX);
+                iLevelProgress = Math.Min(iLevelProgress + iLEVELPROGRESSINCREASERATE, iLEVELPROGRESSMAX);
             }
             else
             {
-                iRunDuration += iRUNDDURATIONINCREASERATE;
+                iRunDuration += iRUNDURATIONINCREASERATE;
             }
         }
 
