@@ -72,14 +72,14 @@ namespace HyperDodgeSpaceStuff.GameObjects
             if (objLaserTargetRock != null)
             {
                 if (Info.bSoundFX == true)
-                    ContentCentre.sndLaserHitRock.Play(1.0f);
+                    ContentCentre.sndLaserHitRock.Play(Info.fSoundVolume);
 
                 ((ICollidable)objLaserTargetRock).Collision(this);
             }
             else
             {
                 if (Info.bSoundFX == true)
-                    ContentCentre.sndLaser.Play(1.0f);
+                    ContentCentre.sndLaser.Play(Info.fSoundVolume);
             }
 
             // Initialize

@@ -298,7 +298,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
 								if (Info.bSoundFX)
 								{
 									// Play Scratch Sound:
-									ContentCentre.sndRockScratch.Play(1);
+									ContentCentre.sndRockScratch.Play(Info.fSoundVolume);
 								}
 							}
 						}
@@ -311,7 +311,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
 				{
 					// Refills from 0 to 1 in one second of frame time; clamping to exactly 1 is
 					// what the equality test below relies on.
-					fLaserLoaded = System.Math.Min(fLaserLoaded + 1 * TimeManager.SecondDifference, 1);
+					fLaserLoaded = System.Math.Min(fLaserLoaded + Info.fLaserRechargeRate * TimeManager.SecondDifference, 1);
 				}
 				if (InputManager.Mouse.ButtonPushed(Mouse.MouseButtons.LeftButton)
 					&& fLaserLoaded == 1)
@@ -363,7 +363,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
 					// Play the collision sound:
 					if (Info.bSoundFX)
 					{
-						ContentCentre.sndRockImpact.Play(1);
+						ContentCentre.sndRockImpact.Play(Info.fSoundVolume);
 					}
 
 					// Attach to the rock for fun:

@@ -76,7 +76,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
                 //Check if we need to hover the button
                 if (!bIsHovered)
                 {
-                    if (Info.bSoundFX) { ContentCentre.sndButtonHover.Play(1); } //Play sound for hovering
+                    if (Info.bSoundFX) { ContentCentre.sndButtonHover.Play(Info.fSoundVolume); } //Play sound for hovering
                     ChangeSprite(texHovered);
                     bIsHovered = true;
                 }
@@ -142,7 +142,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
         protected virtual void ButtonPressed()
         {
             //Deactivate button (we don't want anymore input)
-            if (Info.bSoundFX) { ContentCentre.sndButtonPressed.Play(1); } //play sound
+            if (Info.bSoundFX) { ContentCentre.sndButtonPressed.Play(Info.fSoundVolume); } //play sound
             // Deactivating blocks repeat presses while the delegate's action, such as a screen
             // change, takes effect.
             bIsActive = false;

@@ -121,7 +121,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
                 iCurrentState = 1;
 
                 if (Info.bSoundFX == true)
-                    ContentCentre.sndThunder.Play(1.0f);
+                    ContentCentre.sndThunder.Play(Info.fSoundVolume);
 
                 dTimeNextState = TimeManager.CurrentTime + 0.3d;
             }

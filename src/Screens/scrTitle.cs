@@ -41,7 +41,7 @@ namespace HyperDodgeSpaceStuff.Screens
         {
             base.Initialize();
 
-            if (Info.bSoundFX) { ContentCentre.sndMenuEnter.Play(1); } //Play sound
+            if (Info.bSoundFX) { ContentCentre.sndMenuEnter.Play(Info.fSoundVolume); } //Play sound
 
             
             objSpriteTitleBackground = new ExtendedSprite(0, 0, 0f, ContentCentre.texTitleScreen); //Create background
