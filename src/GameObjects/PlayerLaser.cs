@@ -37,7 +37,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
                 {
                     if (objItem is Rock)
                     {
-                        fCurrentLaserDistanceY = Math.Abs((objItem.Y - fY) - 0);
+                        fCurrentLaserDistanceY = Math.Abs(objItem.Y - fY);
                         // Only vertical distance is compared, so the rock closest above the ship
                         // wins.
                         if (objLaserTargetRock == null || fLaserStrengh > fCurrentLaserDistanceY)
@@ -58,7 +58,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
                 {
                     if (objItem is Rock)
                     {
-                        fCurrentLaserDistanceY = Math.Abs((objItem.Y - fY) - 0);
+                        fCurrentLaserDistanceY = Math.Abs(objItem.Y - fY);
                         if (objLaserTargetRock == null || fLaserStrengh > fCurrentLaserDistanceY)
                         {
                             objLaserTargetRock = objItem;

@@ -174,7 +174,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
 					{
 						// Moves one fifth of the gap toward -150 each frame, e.g. from Y = 0 the
 						// target is -30, so the ship eases downward until it passes -140.
-						fShipMouseY = Y + ((-( 140 + 10)) - Y) / 5;
+						fShipMouseY = Y + (-150 - Y) / 5;
 						if (Y < -140)
 						{
 							iHyperTimeWarpState = 2;

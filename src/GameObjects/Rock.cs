@@ -78,7 +78,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
                     //  across the screen" rather than just "falling down"
 
                     //this velocity rock goes across screen = 450units/(bottom of screen/velocity of rock towards bot)
-                    float fHVelocity = Math.Abs(base.X + (0) - -225F)
+                    float fHVelocity = Math.Abs(base.X + 225F)
                         / (450F / Math.Abs(base.YVelocity));
                     // Distance to the left edge at -225 divided by the 450-unit fall time.
                     // Example: X 100, speed 150 gives 325/3 = 108.3 units/s, scaled by
@@ -87,7 +87,7 @@ namespace HyperDodgeSpaceStuff.GameObjects
                 }
                 else // went right
                 {
-                    float fHVelocity = Math.Abs(base.X + (0) - 225F)
+                    float fHVelocity = Math.Abs(base.X - 225F)
                         / (450F / Math.Abs(base.YVelocity));
                     base.XVelocity += fHVelocity * fHorizontalMoveFactor;
                 }

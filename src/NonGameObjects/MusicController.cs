@@ -38,7 +38,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
                 objMusicInstance.Play();
                 // The 465 s delay is taken to match the track length; the final false argument
                 // passed to SubscribeTimer is left as the library defines it.
-                objLoopTimer=Info.objTimerController.SubscribeTimer(new TimerController.delTimerFinished(ReplayMusic),465.0d,false);
+                objLoopTimer=Info.objTimerController.SubscribeTimer(ReplayMusic,465.0d,false);
                 bIsPlaying = true;
             }
         }

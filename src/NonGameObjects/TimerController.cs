@@ -47,7 +47,7 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
 
 
         //Constructors overloads
-        public TimerController() : base()
+        public TimerController()
         {
             bIsPaused = false;
             lstTimers = new List<classTimer>();
