@@ -36,8 +36,8 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
             {
                 objMusicInstance = ContentCentre.sndMusic.CreateInstance();
                 objMusicInstance.Play();
-                // The 465 s delay is taken to match the track length; the final false argument
-                // passed to SubscribeTimer is left as the library defines it.
+                // The 465 s delay matches the track length. The timer does not repeat, because
+                // ReplayMusic subscribes a fresh one through StartMusic.
                 objLoopTimer=Info.objTimerController.SubscribeTimer(ReplayMusic,465.0d,false);
                 bIsPlaying = true;
             }

@@ -24,9 +24,9 @@ namespace HyperDodgeSpaceStuff.NonGameObjects
             public bool bRepeat;
 
             //Primary constructor
-            public classTimer(delTimerFinished ADelHandler, double dIntervalToSet, bool bShouldRepeat)
+            public classTimer(delTimerFinished delHandlerToSet, double dIntervalToSet, bool bShouldRepeat)
             {
-                delHandler = ADelHandler;
+                delHandler = delHandlerToSet;
                 dTimeOfSubscription = TimeManager.CurrentTime;
                 dInterval = dIntervalToSet;
                 bRepeat = bShouldRepeat;

@@ -100,8 +100,6 @@ namespace HyperDodgeSpaceStuff.Screens
 			if (objGameMenuController != null) objGameMenuController.Destroy();
 			
 			TextManager.RemoveText(objTextTime);
-			// Entities still in the buffer were never merged into the main list, so they are
-			// destroyed here separately.
 			objHTCheckpointEffect.Destroy();
 			
 			if (objHUDController != null) objHUDController.Destroy();
@@ -114,6 +112,8 @@ namespace HyperDodgeSpaceStuff.Screens
 			
 			lstEntities.Clear();
 			
+			// Entities still in the buffer were never merged into the main list, so they are
+			// destroyed here separately.
 			foreach (Entity objEntity in lstEntitiesBuffer)
 			{
 				objEntity.Destroy();

@@ -9,7 +9,7 @@ namespace HyperDodgeSpaceStuff.Screens
 {
     public class scrLoading : Screen
     {
-        private const string strContentManagerGame = "ScreenLoadingContentManager";
+        private const string strContentManagerLoading = "ScreenLoadingContentManager";
 
         Text objText;
 
@@ -17,7 +17,7 @@ namespace HyperDodgeSpaceStuff.Screens
         Boolean bDoneLoading;
 
         public scrLoading()
-            : base(strContentManagerGame)
+            : base(strContentManagerLoading)
         {
 
         }

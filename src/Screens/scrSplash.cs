@@ -7,12 +7,12 @@ namespace HyperDodgeSpaceStuff.Screens
 {
     public class scrSplash : Screen
     {
-        private const string strContentManagerGame = "ScreenSplashContentManager";
+        private const string strContentManagerSplash = "ScreenSplashContentManager";
 
         private ExtendedSprite objSpriteTitleBackground;
 
         public scrSplash()
-            : base(strContentManagerGame)
+            : base(strContentManagerSplash)
         {
 
         }

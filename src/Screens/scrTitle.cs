@@ -22,7 +22,7 @@ namespace HyperDodgeSpaceStuff.Screens
 	public class scrTitle : Screen
 	{
 
-        private const string strContentManagerGame = "ScreenTitleContentManager";
+        private const string strContentManagerTitle = "ScreenTitleContentManager";
 
 
         private ExtendedSprite objSpriteTitleBackground;
@@ -33,7 +33,7 @@ namespace HyperDodgeSpaceStuff.Screens
         private ButtonSoundMusic objButtonSoundMusic;
         
 
-		public scrTitle() : base(strContentManagerGame)
+		public scrTitle() : base(strContentManagerTitle)
 		{
 		}
 
